@@ -23,7 +23,7 @@ public class CollisionDetect : MonoBehaviour {
 
 		if(col.tag=="GameBox") {
 			GameBox gbScript = col.gameObject.GetComponent<GameBox>();
-			if(gbScript.EN_BoxType==BoxType.BLACK_BOX) {
+			if(gbScript.EN_BoxType==GameBoxesManager.BoxType.EN_Black) {
 				BoxesGame.bStayBlackBoxInDetectCollider = true;
 			}
 		} else {
@@ -39,7 +39,7 @@ public class CollisionDetect : MonoBehaviour {
 	{
 		if(col.tag=="GameBox") {
 			GameBox gbScript = col.gameObject.GetComponent<GameBox>();
-			if(gbScript.EN_BoxType==BoxType.BLACK_BOX) {
+			if(gbScript.EN_BoxType==GameBoxesManager.BoxType.EN_Black) {
 				BoxesGame.bStayBlackBoxInDetectCollider = true;
 			}
 		}
@@ -49,7 +49,7 @@ public class CollisionDetect : MonoBehaviour {
 	{
 		if(col.tag=="GameBox") {
 			GameBox gbScript = col.gameObject.GetComponent<GameBox>();
-			if(gbScript.EN_BoxType==BoxType.BLACK_BOX) {
+			if(gbScript.EN_BoxType==GameBoxesManager.BoxType.EN_Black) {
 				BoxesGame.bStayBlackBoxInDetectCollider = false;
 			}
 		}
