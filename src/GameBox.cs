@@ -197,9 +197,8 @@ public class GameBox : MonoBehaviour
 		{
 			if(bSetSlowMotion==true)
 			{
-				// Restores the force removed on entry; the net push then exceeds the original by
-				// v3Speed/10.
-				gameObject.rigidbody.AddForce(v3Speed);
+				// Takes back the tenth added on entry and restores the force removed then.
+				gameObject.rigidbody.AddForce(v3Speed - v3Speed/10);
 			}
 			bSetSlowMotion	= false;
 		}

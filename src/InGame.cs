@@ -615,11 +615,11 @@ public class InGame : MonoBehaviour
 				//Save time		
 				BoxesGame.fTimerInGame =  Time.time;
 				BoxesGame.fTimerInGame = BoxesGame.fTimerInGame - fDelayTime;
-				// Time is split by rounding whole seconds: iHours holds minutes and iMinute holds
+				// Time is split into whole seconds: iHours holds minutes and iMinute holds
 				// seconds, e.g. 125.37 s gives 2, 5. iSecond holds hundredths from the fractional
 				// part (125.37 gives 37).
-				iHours = Mathf.RoundToInt(BoxesGame.fTimerInGame) / 60; 
-		    	iMinute = Mathf.RoundToInt(BoxesGame.fTimerInGame) % 60; 
+				iHours = (int)BoxesGame.fTimerInGame / 60; 
+		    	iMinute = (int)BoxesGame.fTimerInGame % 60; 
 		      	iSecond = Mathf.RoundToInt(BoxesGame.fTimerInGame * 100 % 100);
 			}
 			
