@@ -223,8 +223,8 @@ public class WhiteBoxAnimation : MonoBehaviour
         PS_Animation.PlayAnim(WhiteBox.ANIM_INVINCIBLE);
     }
     /// <summary>
-    /// Visibility and rotation of the shield are handled here, not in Update, so they also run
-    /// while paused; the rotation is timed with Time.time, one 15 degree step per 0.1 seconds.
+    /// Visibility and rotation of the shield are handled here, not in Update, so the shield also
+    /// hides while paused; the rotation is timed with Time.time, one 15 degree step per 0.1 seconds.
     /// </summary>
     void OnGUI()
     {
@@ -236,7 +236,7 @@ public class WhiteBoxAnimation : MonoBehaviour
             }
         }
 
-        if (WhiteBox.bHasGuard && !WhiteBox.bInvincible)
+        else if (WhiteBox.bHasGuard && !WhiteBox.bInvincible)
         {
             if (goShield.active == false)
             {
