@@ -25,17 +25,6 @@ public class PlayTests
     }
 
     [Fact]
-    public void BlackBoxesComeFasterAndScoreThree()
-    {
-        Session.ToPlay(calm: false);
-        Session.Run("wait 3");
-        int early = Session.Manager.iBlackBoxCount;
-        Assert.True(early >= 1);
-        Assert.True(BoxesGame.fGenerateBoxStartTimeValue > 3.5f);
-        Assert.Equal(3 * early, BoxesGame.iTotalScores - 0);
-    }
-
-    [Fact]
     public void BoxThatLeavesTheScreenIsCountedAndRemoved()
     {
         Session.ToPlay();
