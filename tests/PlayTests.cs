@@ -135,15 +135,16 @@ public class PlayTests
         GameObject box = Session.Spawn(BoxType.EN_Black);
         Session.Run("wait 0.05");
         Vector3 speed = box.rigidbody.velocity;
-        box.transform.position = new Vector3(0, 9, 0) + speed * -0.5f;
+        box.transform.position = new Vector3(0, 8, 0);
         Session.Run("hold 50 740 1");
-        Assert.True(WhiteBox.bSlowMotion || BoxesGame.fSlowMotionValue < 0.2f);
         Assert.InRange(BoxesGame.fSlowMotionValue, 0.09f, 0.12f);
         Session.Run("wait 0.05");
         Assert.Equal(speed.x + speed.y, box.rigidbody.velocity.x + box.rigidbody.velocity.y, 3);
         Session.Run("hold 50 740 0.5");
+        Assert.True(WhiteBox.bSlowMotion);
         Assert.Equal((speed.x + speed.y) / 10, box.rigidbody.velocity.x + box.rigidbody.velocity.y, 3);
-        Assert.True(Session.Shows("texture [0 "));
+        float bar = Screen.height * BoxesGame.fSlowMotionValue * 0.85f;
+        Assert.True(Session.Shows(new Rect(0, Screen.height * 0.91f - bar, 32, bar) + "  <TexturePowerBar>"));
         Session.Run("hold 50 740 2");
         Assert.Equal(0, BoxesGame.fSlowMotionValue);
         Session.Run("wait 0.05");
@@ -175,7 +176,7 @@ public class PlayTests
         GameObject box = Session.Spawn(BoxType.EN_Black);
         Session.Run("wait 0.05");
         Vector3 speed = box.rigidbody.velocity;
-        box.transform.position = new Vector3(0, 9, 0) + speed * -0.5f;
+        box.transform.position = new Vector3(0, 8, 0);
         Session.Run("tap 960 30", "wait 1");
         Assert.True(BoxesGame.bGamePause);
         float time = BoxesGame.fTimerInGame;
