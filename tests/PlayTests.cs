@@ -92,7 +92,7 @@ public class PlayTests
         Session.Run("wait 0.5");
         Assert.True(red == null);
         Assert.Contains("sound played: pop", string.Join("\n", EnginePlayer.Events));
-        Assert.Equal(4, BoxesGame.iDestroyedTotalBoxes + 1);
+        Assert.Equal(3, BoxesGame.iDestroyedTotalBoxes);
     }
 
     [Fact]
