@@ -117,6 +117,31 @@ public class PlayTests
         Assert.False(Session.Shows("INVINCIBILITY_TEXT"));
     }
 
+    /// <summary>Makes a red box in its Update pass and lays it on the white box, as GameManager can.</summary>
+    class DropRedBoxOnWhiteBox : MonoBehaviour
+    {
+        public GameObject box;
+
+        void Update()
+        {
+            if (!ReferenceEquals(box, null)) return;
+            box = Session.Spawn(BoxType.EN_Red);
+            box.transform.position = Session.WhiteBoxObject.transform.position;
+        }
+    }
+
+    [Fact]
+    public void BoxMadeInUpdateOnTheWhiteBoxSplashesAndPops()
+    {
+        Session.ToPlay();
+        DropRedBoxOnWhiteBox dropper = new GameObject("Dropper").AddComponent<DropRedBoxOnWhiteBox>();
+        EnginePlayer.Events.Clear();
+        Session.Run("wait 0.05");
+        Assert.True(dropper.box.GetComponent<GameBox>().bStartDestroy);
+        Assert.Contains("sound played: pop", string.Join("\n", EnginePlayer.Events));
+        Assert.DoesNotContain(dropper.box, BoxesGame.alBoxes.Cast<GameObject>());
+    }
+
     [Fact]
     public void InvincibilityAbsorbsABlackBeforeTheShield()
     {
