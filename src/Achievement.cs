@@ -37,10 +37,11 @@ public class Achievement : MonoBehaviour {
 	private float fSliderMovenmentTimeValue = 0.01f;
 	private float fSliderGuiValue = 0;
 	
-	private float fRectSliderWidth = Screen.width*0.449f;
+	private float fRectSliderWidth;
 	
 	// Use this for initialization
 	void Start () {
+		fRectSliderWidth = Screen.width*0.449f;
 	}
 	
 	
@@ -193,6 +194,7 @@ public class Achievement : MonoBehaviour {
 					// Start move back the silder
 					bWaitSliderOnScreen = false;
 					bMoveBackSlider = true;
+					fSliderMovenmentTimeValue = 0.01f;
 				} else if(bMoveBackSlider){
 					// Each step moves about 1% of screen width, e.g. 8.3 px on an 800 px screen.
 					fSliderGuiValue -= Screen.width*0.0104f;
@@ -225,13 +227,12 @@ public class Achievement : MonoBehaviour {
 		if(bRunningAnimation) {
 			// Animate achieved picture
 			if(fAchievedAnimationTimer+fAchievedAnimationTimeValue<Time.time) {
-				// Wraps before incrementing, so frame 0 shows only on the first tick and the loop
-				// then runs 1 to Length-1.
-				if(iCurrentAchievedPicId >= taAchievedPics.Length-1) {
-					iCurrentAchievedPicId = 0;
-				}
+				// Steps to the next picture and wraps past the last, so the loop runs 0 to Length-1.
 				fAchievedAnimationTimer = Time.time;
 				iCurrentAchievedPicId ++;
+				if(iCurrentAchievedPicId >= taAchievedPics.Length) {
+					iCurrentAchievedPicId = 0;
+				}
 			}
 			
 			if(Screen.width<600) {

@@ -26,8 +26,6 @@ public class CollisionDetect : MonoBehaviour {
 			if(gbScript.EN_BoxType==GameBoxesManager.BoxType.EN_Black) {
 				BoxesGame.bStayBlackBoxInDetectCollider = true;
 			}
-		} else {
-			BoxesGame.bStayBlackBoxInDetectCollider = false;
 		}
 	}	
 	

@@ -309,7 +309,7 @@ public class GameBoxesManager : MonoBehaviour
 					{
 						if(fTempPositionRight>(v2RightTopCorner.y
 											-fValueForOneBoxOrder3*i
-												+(v2LeftTopCorner.y-fValueForOneBoxOrder3	*	(i-1)))/2)
+												+(v2RightTopCorner.y-fValueForOneBoxOrder3	*	(i-1)))/2)
 						{
 							fTempPositionRight	= (v2RightTopCorner.y-fValueForOneBoxOrder3*i);
 						}

@@ -61,6 +61,7 @@ public class GameManager : MonoBehaviour
 			iTempBlackBoxForRed= 0;
 			iTempBlackBoxForYellow = 0;
 			fBlueBoxTimer		= Time.time;
+			fTimeForBlueBoxValue	= 15;
 			
 			WBControl.transform.position = new Vector3(0,0,0);
 			gameBoxesManager.fLastVelocity 		= 150f;

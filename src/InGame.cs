@@ -365,6 +365,7 @@ public class InGame : MonoBehaviour
 				bStartWaitReverseCount = false;
 				// Resets the counter and flags so the next round replays the full count.
 				iStartGameCount = 3;
+				fWidthGetReadyTextWidth = 1f; fHeightGetReadyTextWidth = 1f;
 				
 				//Reset "Time" count
 				iHours = 0; iMinute = 0; iSecond = 0;
@@ -620,7 +621,7 @@ public class InGame : MonoBehaviour
 				// part (125.37 gives 37).
 				iHours = (int)BoxesGame.fTimerInGame / 60; 
 		    	iMinute = (int)BoxesGame.fTimerInGame % 60; 
-		      	iSecond = Mathf.RoundToInt(BoxesGame.fTimerInGame * 100 % 100);
+		      	iSecond = (int)(BoxesGame.fTimerInGame * 100 % 100);
 			}
 			
 			zero = (iHours).ToString();
@@ -889,6 +890,7 @@ public class InGame : MonoBehaviour
 							if(!BoxesGame.bEnableMusic && bClosedMusicForApsalar){
 								apsalar.SetApsalarEvent("Boxes_Music_OFF");
 							}
+							bClosedSoundForApsalar = false; bClosedMusicForApsalar = false;
 							bMoveResumeButton = true;
 							bOptionsButtonClicked = false;
 							bForwardPauseAnimation = true;
@@ -994,17 +996,16 @@ public class InGame : MonoBehaviour
 		//Continue invincibility is game continue
 		//stop invincibility is game stop
 		if(BoxesGame.bGamePause && WhiteBox.bInvincible){
-			// While paused, this keeps recording how far Time.time has run past the invincibility
-			// timer, and it is re-added on resume so the countdown does not expire during the
-			// pause.
-			fLastPauseTimeForInvincible = Time.time - fInvincibilityCountTimer;
+			// Records when the pause began; the pause's length is added to the invincibility timer
+			// on resume so the countdown does not expire during the pause.
+			if(!bPressedPause) fLastPauseTimeForInvincible = Time.time;
 			bPressedPause = true;
 		}
 		// Runs once on the first unpaused frame after a pause; bPressedPause stops the offset
 		// being added again.
 		if(!BoxesGame.bGamePause && WhiteBox.bInvincible && bPressedPause){
 			bPressedPause = false;
-			fInvincibilityCountTimer += fLastPauseTimeForInvincible;
+			fInvincibilityCountTimer += Time.time - fLastPauseTimeForInvincible;
 		}
 		
 		//Draw invincibility count and texture

@@ -510,8 +510,7 @@ public class MainMenu : MonoBehaviour {
 			if (GUI.Button (rectOptionsButton, "Options", "BUTTON_GREEN")) {
 				if (BoxesGame.bEnableSounds) {
 					// Record that sound was on when Options was opened. Back then reports the OFF
-					// event only if it was switched off after being on. These flags are never
-					// cleared in this class.
+					// event only if it was switched off after being on, and clears the flags.
 					bClosedSoundForApsalar = true;
 				}
 				
@@ -685,14 +684,15 @@ public class MainMenu : MonoBehaviour {
 			
 			//Display the back button.
 			if (GUI.Button (rectBackButton, "Back", "BUTTON_BLACK")) {
-				// Report the OFF events only when the option is off now and was on at some earlier
-				// opening of Options.
+				// Report the OFF events only when the option is off now and was on when Options
+				// was opened.
 				if (!BoxesGame.bEnableSounds && bClosedSoundForApsalar) {
 					apsalar.SetApsalarEvent("Boxes_Sound_OFF");
 				}
 				if (!BoxesGame.bEnableMusic && bClosedMusicForApsalar) {
 					apsalar.SetApsalarEvent("Boxes_Music_OFF");
 				}
+				bClosedSoundForApsalar = false; bClosedMusicForApsalar = false;
 				
 				bMoveBackwardSliderBackButton = true;
 				bForwardMainMenuAnimation = true;

@@ -118,6 +118,7 @@ public class SwipeControl : MonoBehaviour {
 					break;
 				
 				case TouchPhase.Ended:
+				case TouchPhase.Canceled:
 					swipeTime = Time.time - startTime;
 					swipeDist = swipeX - startPos;
 					swipeUp = true;
@@ -149,6 +150,7 @@ public class SwipeControl : MonoBehaviour {
 					break;
 				
 				case TouchPhase.Ended:
+				case TouchPhase.Canceled:
 					swipeTime = Time.time - startTime;
 					swipeDist = swipeX - startPos;
 					swipeUp = true;

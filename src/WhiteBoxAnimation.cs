@@ -59,7 +59,7 @@ public class WhiteBoxAnimation : MonoBehaviour
             SetAnimationNormal();
             bResetAnimations = true;
         }
-        else
+        else if (!BoxesGame.bReverseCounter)
         {
             bResetAnimations = false;
         }

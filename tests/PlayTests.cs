@@ -189,6 +189,9 @@ public class PlayTests
         Assert.True(WhiteBox.bClose);
         Assert.Equal("Close", Face.playingClip);
         Assert.Equal(score + 3 * 2, BoxesGame.iTotalScores);
+        new GameObject("Wall").AddComponent<BoxCollider>().transform.position = new Vector3(-1.4f, 0, 0);
+        Session.Run("wait 0.1");
+        Assert.True(WhiteBox.bClose);
         black.transform.position = new Vector3(8, 8, 0);
         Session.Run("wait 0.1");
         Assert.False(WhiteBox.bClose);
