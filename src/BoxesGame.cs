@@ -155,55 +155,55 @@ public static class BoxesGame {
 		bool bOk = false;
 		
 		switch(iAchievementId) {
-			case 2: 
+			case BLACK_DODGE_30: 
 				bOk = bAchieved_BLACK_DODGE_30;
 				break;
-			case 4: 
+			case MISSID_10_RED: 
 				bOk = bAchieved_MISSID_10_RED;
 				break;
-			case 5: 
+			case SHIELD_10: 
 				bOk = bAchieved_SHIELD_10;
 				break;
-			case 3: 
+			case BLACK_DODGE_80: 
 				bOk = bAchieved_BLACK_DODGE_80;
 				break;
-			case 9: 
+			case KILL_BLACK_10_INVINCIBLE_MODE: 
 				bOk = bAchieved_KILL_BLACK_10_INVINCIBLE_MODE;
 				break;
-			case 10: 
+			case KILL_BLACK_30_INVINCIBLE_MODE: 
 				bOk = bAchieved_KILL_BLACK_30_INVINCIBLE_MODE;
 				break;
-			case 11: 
+			case KILL_BLACK_50_INVINCIBLE_MODE: 
 				bOk = bAchieved_KILL_BLACK_50_INVINCIBLE_MODE;
 				break;
-			case 12: 
+			case FULL_POWER: 
 				bOk = bAchieved_FULL_POWER;
 				break;
-			case 6: 
+			case READ_HELP: 
 				bOk = bAchieved_READ_HELP;
 				break;
-			case 7: 
+			case READ_CREDITS: 
 				bOk = bAchieved_READ_CREDITS;
 				break;
-			case 8: 
+			case READ_ACHIEVEMENT: 
 				bOk = bAchieved_READ_ACHIEVEMENT;
 				break;
-			case 13: 
+			case GOOD_SCORE: 
 				bOk = bAchieved_GOOD_SCORE;
 				break;
-			case 14: 
+			case GREAT_SCORE: 
 				bOk = bAchieved_GREAT_SCORE;
 				break;
-			case 15: 
+			case DOMINATING_SCORE: 
 				bOk = bAchieved_DOMINATING_SCORE;
 				break;
-			case 0: 
+			case INVINCIBILITY_2: 
 				bOk = bAchieved_INVINCIBILITY_2;
 				break;
-			case 1: 
+			case INVINCIBILITY_4: 
 				bOk = bAchieved_INVINCIBILITY_4;
 				break;
-			case 16: 
+			case CLOSE_CALL: 
 				bOk = bAchieved_CLOSE_CALL;
 				break;
 			default:
@@ -272,86 +272,86 @@ public static class BoxesGame {
 		switch (textId){
 
 			// DODGE BLACK 1
-			case 2: 
+			case BLACK_DODGE_30: 
 				sName = "I'm dodgy";
 				sDescription = "Successfully dodge 30 black squares";
 				break;
 			// Missed Red
-			case 4: 
+			case MISSID_10_RED: 
 				sName = "Red looks black";
 				sDescription = "Missed 10 red squares";
 				break;
 			// SHIELD
-			case 5: 
+			case SHIELD_10: 
 				sName = "Someone save me";
 				sDescription = "Saved by the shield 10 times";
 				break;
 			// DODGE BLACK 2	
-			case 3: 
+			case BLACK_DODGE_80: 
 				sName = "Artful dodger";
 				sDescription = "Successfully and Artfully dodged 80 black squares";
 				break;
 			// KILL_BLACK10_INVINCIBLE 9
-			case 9: 
+			case KILL_BLACK_10_INVINCIBLE_MODE: 
 				sName = "I'm hard";
 				sDescription = "killed 10 black squares when invincible";
 				break;
 			// KILL_BLACK30_INVINCIBLE 10
-			case 10: 
+			case KILL_BLACK_30_INVINCIBLE_MODE: 
 				sName = "I'm strong";
 				sDescription = "killed 30 black squares when invincible";
 				break;
 			// KILL_BLACK50_INVINCIBLE 11
-			case 11: 
+			case KILL_BLACK_50_INVINCIBLE_MODE: 
 				sName = "I'm super";
 				sDescription = "killed 50 black squares when invincible";
 				break;
 			// FULL_POWER_BAR 12
-			case 12: 
+			case FULL_POWER: 
 				sName = "Full power";
 				sDescription = "Fill your power bar to max!!!";
 				break;
 			// READ_HELP 6
-			case 6: 
+			case READ_HELP: 
 				sName = "Help wanted";
 				sDescription = "Now you know how to play";
 				break;
 			// READ_CREDITS 7 
-			case 7: 
+			case READ_CREDITS: 
 				sName = "Now you know";
 				sDescription = "Read the credits to see who made this awesome game";
 				break;
 			// READ_ACHIEVEMENT 8
-			case 8: 
+			case READ_ACHIEVEMENT: 
 				sName = "For the compulsive";
 				sDescription = "Read the achievements to see what you have and have not achieved";
 				break;			
 			// over 3000 point
-			case 13: 
+			case GOOD_SCORE: 
 				sName = "Good score";
 				sDescription = "Earn over 3000 points";
 				break;
 			// over 5000 point
-			case 14: 
+			case GREAT_SCORE: 
 				sName = "Great score!";
 				sDescription = "Earn over 5000 points";
 				break;
 			// over 8000 point
-			case 15: 
+			case DOMINATING_SCORE: 
 				sName = "Dominating!";
 				sDescription = "Earn over 8000 points";
 				break;
 			// Invincibility 2
-			case 0: 
+			case INVINCIBILITY_2: 
 				sName = "Just a little help";
 				sDescription = "Collected 2 invincible power ups";
 				break;
 			// Invincibility 4
-			case 1: 
+			case INVINCIBILITY_4: 
 				sName = "All the help I can get";
 				sDescription = "Collected 4 invincible power ups";
 				break;
-			case 16: 
+			case CLOSE_CALL: 
 				sName = "got close to death!";
 				sDescription = "got too close for comfort!";
 				break;	

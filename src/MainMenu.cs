@@ -538,7 +538,7 @@ public class MainMenu : MonoBehaviour {
 				
 				if (!BoxesGame.bAchieved_READ_HELP) {
 					// Marks the read-help achievement the first time Help is opened.
-					BoxesGame.WritePlayerPreps (6, true);
+					BoxesGame.WritePlayerPreps (BoxesGame.READ_HELP, true);
 				}
 				
 				bForwardMainMenuAnimation = false;
@@ -711,7 +711,7 @@ public class MainMenu : MonoBehaviour {
 			if (!BoxesGame.bAchieved_READ_ACHIEVEMENT) {
 				// Marks the read-achievements achievement while this scene is shown, until
 				// BoxesGame reports it as achieved.
-				BoxesGame.WritePlayerPreps (8, true);
+				BoxesGame.WritePlayerPreps (BoxesGame.READ_ACHIEVEMENT, true);
 			}
 			
 			GUI.Label (rectAchievementLabel, "ACHIEVEMENT", "BUTTON_YELLOW_MID");
