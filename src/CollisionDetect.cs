@@ -11,8 +11,7 @@ public class CollisionDetect : MonoBehaviour {
 	
 	private void Update () {
 		// Uses width for both x and y, making a square zone 1.8 times the player's width.
-		Vector3 vector3 = new Vector3(whiteBoxCollider.size.x*1.8f, whiteBoxCollider.size.x*1.8f, 2);
-		thisBoxCollider.size = vector3;
+		thisBoxCollider.size = new Vector3(whiteBoxCollider.size.x*1.8f, whiteBoxCollider.size.x*1.8f, 2);
 		
 		WhiteBox.bClose = BoxesGame.bStayBlackBoxInDetectCollider;
 	}

@@ -58,19 +58,19 @@ public class GameBox : MonoBehaviour
 		{
 			// Exit line sits half a collider beyond the opposite edge, so the box is removed only
 			// once fully off that side.
-			fLastPositionToScreen	= gameBoxesManager.v2RightTopCorner.x+(gameObject as GameObject).collider.bounds.size.x/2;
+			fLastPositionToScreen	= gameBoxesManager.v2RightTopCorner.x+gameObject.collider.bounds.size.x/2;
 		}
 		else if(EN_BoxPosition==GameBoxesManager.BoxPosition.EN_Top)
 		{
-			fLastPositionToScreen	= gameBoxesManager.v2RightBottomCorner.y-(gameObject as GameObject).collider.bounds.size.y/2;
+			fLastPositionToScreen	= gameBoxesManager.v2RightBottomCorner.y-gameObject.collider.bounds.size.y/2;
 		}
 		else if(EN_BoxPosition==GameBoxesManager.BoxPosition.EN_Right)
 		{
-			fLastPositionToScreen	= gameBoxesManager.v2LeftTopCorner.x-(gameObject as GameObject).collider.bounds.size.x/2;
+			fLastPositionToScreen	= gameBoxesManager.v2LeftTopCorner.x-gameObject.collider.bounds.size.x/2;
 		}
 		else if(EN_BoxPosition==GameBoxesManager.BoxPosition.EN_Bottom)
 		{
-			fLastPositionToScreen	= gameBoxesManager.v2LeftTopCorner.y+(gameObject as GameObject).collider.bounds.size.y/2;
+			fLastPositionToScreen	= gameBoxesManager.v2LeftTopCorner.y+gameObject.collider.bounds.size.y/2;
 		}
 	}
 
@@ -124,7 +124,7 @@ public class GameBox : MonoBehaviour
 				// Drop the name from the shared list before destroying, otherwise SlowMotionMode
 				// and DeleteAllGameBox would still walk a dead entry.
 				gameBoxesManager.DeleteGameBox(sBoxName);
-				Destroy((gameObject as GameObject));
+				Destroy(gameObject);
 			}
 		}
 		else if(EN_BoxPosition==GameBoxesManager.BoxPosition.EN_Top)
@@ -142,7 +142,7 @@ public class GameBox : MonoBehaviour
 				}
 				
 				gameBoxesManager.DeleteGameBox(sBoxName);
-				Destroy((gameObject as GameObject));
+				Destroy(gameObject);
 			}
 		}
 		else if(EN_BoxPosition==GameBoxesManager.BoxPosition.EN_Right)
@@ -160,7 +160,7 @@ public class GameBox : MonoBehaviour
 				}
 				
 				gameBoxesManager.DeleteGameBox(sBoxName);
-				Destroy((gameObject as GameObject));
+				Destroy(gameObject);
 			}
 		}
 		else if(EN_BoxPosition==GameBoxesManager.BoxPosition.EN_Bottom)
@@ -178,7 +178,7 @@ public class GameBox : MonoBehaviour
 				}
 				
 				gameBoxesManager.DeleteGameBox(sBoxName);
-				Destroy((gameObject as GameObject));
+				Destroy(gameObject);
 			}
 		}
 	}
@@ -271,7 +271,7 @@ public class GameBox : MonoBehaviour
 										}
 										else
 										{
-											Destroy((gameObject as GameObject));
+											Destroy(gameObject);
 										}	
 									}
 									

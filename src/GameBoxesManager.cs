@@ -64,16 +64,16 @@ public class GameBoxesManager : MonoBehaviour
 	
 	void Start () 
 	{
-		Vector3		temp = CamForSprite.ScreenToWorldPoint(new Vector3((float)	(Screen.width) * 0.05f	,(float)	(Screen.height) * (0.98f),	10));
+		Vector3		temp = CamForSprite.ScreenToWorldPoint(new Vector3(Screen.width * 0.05f	,Screen.height * 0.98f,	10));
 		v2LeftTopCorner		= new Vector2(temp.x, temp.y);
 		
-		temp = CamForSprite.ScreenToWorldPoint(new Vector3(0,(float)	(Screen.height) * 0.05f,10));
+		temp = CamForSprite.ScreenToWorldPoint(new Vector3(0,Screen.height * 0.05f,10));
 		v2LeftBottomCorner	= new Vector2(temp.x, temp.y);
 		
-		temp = CamForSprite.ScreenToWorldPoint(new Vector3((float)	Screen.width, (float)	Screen.height,	10));
+		temp = CamForSprite.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height,	10));
 		v2RightTopCorner	= new Vector2(temp.x, temp.y);
 		
-		temp = CamForSprite.ScreenToWorldPoint(new Vector3((float)	Screen.width, (float)	(Screen.height) * (0.05f),	10));
+		temp = CamForSprite.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height * 0.05f,	10));
 		v2RightBottomCorner	= new Vector2(temp.x, temp.y);
 		
 		BoxesGame.fLeftSideOfScreenToWorld		= v2LeftTopCorner.x;

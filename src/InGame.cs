@@ -212,7 +212,7 @@ public class InGame : MonoBehaviour
 		// Forces the setter once so the textures and shield start hidden even though the field
 		// already holds false.
 		if (!bEnableInGameGUI) {
-			EnableInGameGUI = (false);
+			EnableInGameGUI = false;
 		}
 	}
 	

@@ -257,8 +257,7 @@ public class WhiteBoxControl : MonoBehaviour
 
         // The collider is 75% of the sprite's width, which makes horizontal hits less strict than
         // the visible box.
-        Vector3 v = new Vector3(PS_WhiteBox.width * 0.75f, PS_WhiteBox.height, 3);
-        whiteBoxCollider.size = v;
+        whiteBoxCollider.size = new Vector3(PS_WhiteBox.width * 0.75f, PS_WhiteBox.height, 3);
     }
     #endregion CheckIncreaseBoxScale
 
