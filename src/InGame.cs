@@ -76,10 +76,10 @@ public class InGame : MonoBehaviour
 	private int iStartGameCount = 3;
 	
 	//Store the width for "Get ready" text
-	private float fWidthGetReadyTextWidth = 1f;
+	private float fGetReadyTextWidth = 1f;
 	
 	//Store the height for "Get ready" text
-	private float fHeightGetReadyTextWidth = 1f;
+	private float fGetReadyTextHeight = 1f;
 	
 	//Reverse count timer
 	private float fGetReadyTextTimer;
@@ -129,7 +129,7 @@ public class InGame : MonoBehaviour
 	
 	//Creat rect for each button like
 	//resume, quit and animated pause rect 
-	Rect rectAnimatedPauseButton = new Rect(0, 0, 0, 0);
+	Rect rectOptionsButton = new Rect(0, 0, 0, 0);
 	Rect rectResumeButton = new Rect(0, 0, 0, 0);
 	Rect rectQuitButton = new Rect(0, 0, 0, 0);
 	
@@ -191,8 +191,8 @@ public class InGame : MonoBehaviour
 	private bool bPressedRetryGameOverButton;
 	
 	//Store survival time
-	private int iHours;
-	private int iMinute, iSecond;
+	private int iMinutes;
+	private int iSeconds, iHundredths;
 	
 	//Apsalar integration
 	public ApsalarPlugin apsalar;
@@ -277,10 +277,10 @@ public class InGame : MonoBehaviour
 			
 			// "Get ready" grows by 40 x 8 pixels per step until its width reaches 300, then the
 			// 3-2-1 count begins.
-			if(fWidthGetReadyTextWidth < 300){
+			if(fGetReadyTextWidth < 300){
 				if(fGetReadyTextTimer + fGetReadyTextTimeValue < Time.time){
-					fWidthGetReadyTextWidth += 40f;
-					fHeightGetReadyTextWidth += 8f;
+					fGetReadyTextWidth += 40f;
+					fGetReadyTextHeight += 8f;
 					fGetReadyTextTimer = Time.time;
 				}				
 			}
@@ -293,14 +293,14 @@ public class InGame : MonoBehaviour
 			}
 			
 			//Show the "Get Ready" text
-			Rect rectGetReady = new Rect(Screen.width / 2 - fWidthGetReadyTextWidth / 2, Screen.height / 3 - fHeightGetReadyTextWidth / 2, fWidthGetReadyTextWidth, fHeightGetReadyTextWidth);
+			Rect rectGetReady = new Rect(Screen.width / 2 - fGetReadyTextWidth / 2, Screen.height / 3 - fGetReadyTextHeight / 2, fGetReadyTextWidth, fGetReadyTextHeight);
 			
 			GUI.Label(rectGetReady, string.Empty, "GET_READY_TEXT");
 			// The count rect is placed once, from the "Get ready" rect at the moment it finished
 			// growing.
 			if(!bStartWaitReverseCount && bWaitReverseCounter){
-				rectReverseCount.x = rectGetReady.x + fWidthGetReadyTextWidth / 3;
-				rectReverseCount.y = rectGetReady.y + fHeightGetReadyTextWidth * 2;
+				rectReverseCount.x = rectGetReady.x + fGetReadyTextWidth / 3;
+				rectReverseCount.y = rectGetReady.y + fGetReadyTextHeight * 2;
 				rectReverseCount.width = rectGetReady.width * 0.233f;
 				rectReverseCount.height = rectGetReady.height * 1.5f;
 				bStartWaitReverseCount = true;
@@ -365,10 +365,10 @@ public class InGame : MonoBehaviour
 				bStartWaitReverseCount = false;
 				// Resets the counter and flags so the next round replays the full count.
 				iStartGameCount = 3;
-				fWidthGetReadyTextWidth = 1f; fHeightGetReadyTextWidth = 1f;
+				fGetReadyTextWidth = 1f; fGetReadyTextHeight = 1f;
 				
 				//Reset "Time" count
-				iHours = 0; iMinute = 0; iSecond = 0;
+				iMinutes = 0; iSeconds = 0; iHundredths = 0;
 				// The game clock starts here, after the count, so the count is not added to
 				// survival time.
 				fDelayTime = Time.time;
@@ -443,7 +443,7 @@ public class InGame : MonoBehaviour
 					string sSurvivalTimeText = "Survival Time";
 					
 					//Show description time of game
-					string sSurvivalTimeMinuteAndSec = iHours.ToString() + ":" + iMinute.ToString() + "." + iSecond.ToString() + " sec";
+					string sSurvivalTimeMinuteAndSec = iMinutes.ToString() + ":" + iSeconds.ToString() + "." + iHundredths.ToString() + " sec";
 					
 					//Add more space for text by adjust rect width
 					Rect rectSurvivalTimeText = new Rect(Screen.width * 0.08f, Screen.height * 0.45f, Screen.width * 0.6f, Screen.height * 0.1f);
@@ -504,49 +504,49 @@ public class InGame : MonoBehaviour
 						
 						bMoveForwardGameOverButtons = true;
 					}
-					float iCorrectQuitButtonPosition = Screen.width * 0.03645f;
-					float iCorrectQuitButtonXPosition = Screen.width * 0.58334f;
-					float iCorrectChallengeButtonPosition = Screen.width * 0.3698f;
-					float iCorrectRetryButtonXPosition = Screen.width * 0.15625f;
+					float fGameOverButtonStep = Screen.width * 0.03645f;
+					float fQuitButtonGameOverX = Screen.width * 0.58334f;
+					float fChallengeButtonGameOverX = Screen.width * 0.3698f;
+					float fRetryButtonGameOverX = Screen.width * 0.15625f;
 					
 					//Move buttons out of the screen when a button was pressed
 					if(!bMoveForwardGameOverButtons){
-						iCorrectQuitButtonXPosition = Screen.width;
-						iCorrectChallengeButtonPosition = Screen.width;
-						iCorrectRetryButtonXPosition = Screen.width;
+						fQuitButtonGameOverX = Screen.width;
+						fChallengeButtonGameOverX = Screen.width;
+						fRetryButtonGameOverX = Screen.width;
 					}
 					
 					if(bMoveQuitButtonGameOver || bMoveChallangeButtonGameOver || bMoveRetryButtonGameOver){
 						if(fStartGameOverSlideTimer + fStartGameOverSlideTimeValue < Time.time){
 							//Move each button into place
 							if(bMoveQuitButtonGameOver){
-								if(rectQuitButtonGameOVer.x < iCorrectQuitButtonXPosition){
-									rectQuitButtonGameOVer.x += iCorrectQuitButtonPosition * 3.5f;
+								if(rectQuitButtonGameOVer.x < fQuitButtonGameOverX){
+									rectQuitButtonGameOVer.x += fGameOverButtonStep * 3.5f;
 								}
 								else{
-									rectQuitButtonGameOVer.x = iCorrectQuitButtonXPosition;
+									rectQuitButtonGameOVer.x = fQuitButtonGameOverX;
 									bMoveQuitButtonGameOver = false;
 									bMoveChallangeButtonGameOver = true;
 									bMoveRetryButtonGameOver = false;
 								}						
 							}
 							if(bMoveChallangeButtonGameOver){
-								if(rectChallengeButtonGameOVer.x < iCorrectChallengeButtonPosition){
-									rectChallengeButtonGameOVer.x += iCorrectQuitButtonPosition * 3.5f;
+								if(rectChallengeButtonGameOVer.x < fChallengeButtonGameOverX){
+									rectChallengeButtonGameOVer.x += fGameOverButtonStep * 3.5f;
 								}
 								else{
-									rectChallengeButtonGameOVer.x = iCorrectChallengeButtonPosition;
+									rectChallengeButtonGameOVer.x = fChallengeButtonGameOverX;
 									bMoveQuitButtonGameOver = false;
 									bMoveChallangeButtonGameOver = false;
 									bMoveRetryButtonGameOver = true;
 								}
 							}
 							if(bMoveRetryButtonGameOver){
-								if(rectRetryButtonGameOVer.x < iCorrectRetryButtonXPosition){
-									rectRetryButtonGameOVer.x += iCorrectQuitButtonPosition * 3.5f;
+								if(rectRetryButtonGameOVer.x < fRetryButtonGameOverX){
+									rectRetryButtonGameOVer.x += fGameOverButtonStep * 3.5f;
 								}
 								else{
-									rectRetryButtonGameOVer.x = iCorrectRetryButtonXPosition;
+									rectRetryButtonGameOVer.x = fRetryButtonGameOverX;
 									bMoveQuitButtonGameOver = false;
 									bMoveChallangeButtonGameOver = false;
 									bMoveRetryButtonGameOver = false;
@@ -606,9 +606,9 @@ public class InGame : MonoBehaviour
 		}
 		else{	
 			//Now show timer
-			string zero = string.Empty;
-			string sMinute = string.Empty;
-			string sSecond = string.Empty;
+			string sMinutes = string.Empty;
+			string sSeconds = string.Empty;
+			string sHundredths = string.Empty;
 						
 			//Show time if player not crashed yet && continue the game
 			//hide time when player crashed and game over
@@ -616,47 +616,45 @@ public class InGame : MonoBehaviour
 				//Save time		
 				BoxesGame.fTimerInGame =  Time.time;
 				BoxesGame.fTimerInGame = BoxesGame.fTimerInGame - fDelayTime;
-				// Time is split into whole seconds: iHours holds minutes and iMinute holds
-				// seconds, e.g. 125.37 s gives 2, 5. iSecond holds hundredths from the fractional
-				// part (125.37 gives 37).
-				iHours = (int)BoxesGame.fTimerInGame / 60; 
-		    	iMinute = (int)BoxesGame.fTimerInGame % 60; 
-		      	iSecond = (int)(BoxesGame.fTimerInGame * 100 % 100);
+				// Time is split into minutes, seconds and hundredths, e.g. 125.37 s gives 2, 5, 37.
+				iMinutes = (int)BoxesGame.fTimerInGame / 60; 
+		    	iSeconds = (int)BoxesGame.fTimerInGame % 60; 
+		      	iHundredths = (int)(BoxesGame.fTimerInGame * 100 % 100);
 			}
 			
-			zero = (iHours).ToString();
-			sMinute = (iMinute).ToString();
-			sSecond = (iSecond).ToString();
+			sMinutes = iMinutes.ToString();
+			sSeconds = iSeconds.ToString();
+			sHundredths = iHundredths.ToString();
 			
-			if(iHours < 10){
-				zero = "0" + (iHours).ToString();
+			if(iMinutes < 10){
+				sMinutes = "0" + iMinutes.ToString();
 			}
-			if(iMinute < 10){
-				sMinute = "0" + (iMinute).ToString();
+			if(iSeconds < 10){
+				sSeconds = "0" + iSeconds.ToString();
 			}
-			if(iSecond < 10){
-				sSecond = "0" + (iSecond).ToString();
+			if(iHundredths < 10){
+				sHundredths = "0" + iHundredths.ToString();
 			}
 			
 			//Show time with timer
-			//Show "0" or Current game hours
-			Rect rectTimerZero = new Rect(Screen.width * 0.4f, Screen.height * 0.01f, Screen.width * 0.0625f, Screen.height * 0.15625f);	
-			GUI.Label(rectTimerZero, zero + ":", "GUI_TIMER");
-			
 			//Show minutes
-			Rect rectTimerMinute = rectTimerZero;
-			rectTimerMinute.x += Screen.width * 0.05f;			
-			GUI.Label(rectTimerMinute, sMinute, "GUI_TIMER");
+			Rect rectTimerMinutes = new Rect(Screen.width * 0.4f, Screen.height * 0.01f, Screen.width * 0.0625f, Screen.height * 0.15625f);	
+			GUI.Label(rectTimerMinutes, sMinutes + ":", "GUI_TIMER");
+			
+			//Show seconds
+			Rect rectTimerSeconds = rectTimerMinutes;
+			rectTimerSeconds.x += Screen.width * 0.05f;			
+			GUI.Label(rectTimerSeconds, sSeconds, "GUI_TIMER");
 			
 			//Show dot
-			Rect rectTimerDot = rectTimerMinute;
+			Rect rectTimerDot = rectTimerSeconds;
 			rectTimerDot.x += Screen.width * 0.0293f;
 			GUI.Label(rectTimerDot, ".", "GUI_TIMER");
 						
-			//Show seconds
-			Rect rectTimerSecond = rectTimerDot;
-			rectTimerSecond.x += Screen.width * 0.025f;
-			GUI.Label(rectTimerSecond, sSecond, "GUI_TIMER");
+			//Show hundredths
+			Rect rectTimerHundredths = rectTimerDot;
+			rectTimerHundredths.x += Screen.width * 0.025f;
+			GUI.Label(rectTimerHundredths, sHundredths, "GUI_TIMER");
 		}
 		
 		
@@ -719,20 +717,20 @@ public class InGame : MonoBehaviour
 						}
 					}
 					if(bMoveOptionsButton){
-						if(rectAnimatedPauseButton.width < Screen.width * 0.284f){
-							rectAnimatedPauseButton.width += Screen.width * 0.1354f;
-							rectAnimatedPauseButton.height += Screen.height * 0.075f;
-							rectAnimatedPauseButton.x = Screen.width / 2 - rectAnimatedPauseButton.width / 2f;
-							rectAnimatedPauseButton.y = Screen.height / 2.1f - rectAnimatedPauseButton.height / 2f;
+						if(rectOptionsButton.width < Screen.width * 0.284f){
+							rectOptionsButton.width += Screen.width * 0.1354f;
+							rectOptionsButton.height += Screen.height * 0.075f;
+							rectOptionsButton.x = Screen.width / 2 - rectOptionsButton.width / 2f;
+							rectOptionsButton.y = Screen.height / 2.1f - rectOptionsButton.height / 2f;
 						}
 						else{
 							bMoveOptionsButton = false;
 							bMoveQuitButton = true;
 							bOptionsButtonClicked = false;
-							rectAnimatedPauseButton.width = Screen.width * 0.284f;
-							rectAnimatedPauseButton.height = Screen.height * 0.15625f;
-							rectAnimatedPauseButton.x = Screen.width / 2 - rectAnimatedPauseButton.width / 2f;
-							rectAnimatedPauseButton.y = Screen.height / 2f - rectAnimatedPauseButton.height / 2f + 4f;
+							rectOptionsButton.width = Screen.width * 0.284f;
+							rectOptionsButton.height = Screen.height * 0.15625f;
+							rectOptionsButton.x = Screen.width / 2 - rectOptionsButton.width / 2f;
+							rectOptionsButton.y = Screen.height / 2f - rectOptionsButton.height / 2f + 4f;
 						}
 					}
 					if(bMoveQuitButton){
@@ -772,17 +770,17 @@ public class InGame : MonoBehaviour
 						}
 					}
 					if(bMoveOptionsButton){
-						if(rectAnimatedPauseButton.width > 0){
-							rectAnimatedPauseButton.width -= Screen.width * 0.1354f;
-							rectAnimatedPauseButton.height -= Screen.height * 0.075f;
-							rectAnimatedPauseButton.x = Screen.width / 2 - rectAnimatedPauseButton.width / 2f;
-							rectAnimatedPauseButton.y = Screen.height / 2f - rectAnimatedPauseButton.height / 2f;
+						if(rectOptionsButton.width > 0){
+							rectOptionsButton.width -= Screen.width * 0.1354f;
+							rectOptionsButton.height -= Screen.height * 0.075f;
+							rectOptionsButton.x = Screen.width / 2 - rectOptionsButton.width / 2f;
+							rectOptionsButton.y = Screen.height / 2f - rectOptionsButton.height / 2f;
 						}
 						else{
 							bMoveOptionsButton = false;
 							bMoveResumeButton = true;
-							rectAnimatedPauseButton.width = 0;
-							rectAnimatedPauseButton.height = 0;
+							rectOptionsButton.width = 0;
+							rectOptionsButton.height = 0;
 						}
 					}
 					if(bMoveQuitButton){
@@ -803,7 +801,7 @@ public class InGame : MonoBehaviour
 				}
 				
 				//All pause buttons are hidden, run the chosen action
-				if(rectQuitButton.width == 0 && rectResumeButton.width == 0 && rectAnimatedPauseButton.width == 0){
+				if(rectQuitButton.width == 0 && rectResumeButton.width == 0 && rectOptionsButton.width == 0){
 					
 					//Continue the game
 					if(bResumeButtonClicked && Input.touchCount > 0){
@@ -924,10 +922,9 @@ public class InGame : MonoBehaviour
 				sResumeButtonText = "Resume";
 			}
 			string sQuitButtonText = string.Empty;
-			// The middle button's click handler below is the options action even though this
-			// caption variable is named for quit; the captions are matched by rect position, not
-			// by variable name.
-			if(rectAnimatedPauseButton.width >= Screen.width * 0.15625f){
+			// The Quit caption waits on the options button's width, and the Options caption on the
+			// quit button's.
+			if(rectOptionsButton.width >= Screen.width * 0.15625f){
 				sQuitButtonText = "Quit";
 			}
 			string sOptionButtonText = string.Empty;
@@ -943,7 +940,7 @@ public class InGame : MonoBehaviour
 			
 			// Remembers which of sound and music were on when options opened, so Back only reports
 			// a switch-off that happened during this visit.
-			if(GUI.Button(rectAnimatedPauseButton, sOptionButtonText, "BUTTON_GREEN")){
+			if(GUI.Button(rectOptionsButton, sOptionButtonText, "BUTTON_GREEN")){
 				if(BoxesGame.bEnableSounds){
 					bClosedSoundForApsalar = true;
 				}
