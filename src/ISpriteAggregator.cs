@@ -5,7 +5,7 @@ using System;
 /// Loads an asset of the given type from a project path.
 /// </summary>
 public delegate UnityEngine.Object AssetLoaderDelegate( string path, Type type );
-public delegate string GUIDFromPathDelegate( string guid );
+public delegate string GUIDFromPathDelegate( string path );
 public delegate string GetAssetPathDelegate( UnityEngine.Object asset );
 
 public interface ISpriteAggregator

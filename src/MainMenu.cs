@@ -232,9 +232,9 @@ public class MainMenu : MonoBehaviour {
 		bInitApsalar = true;
 		
 		//setup ads
-		GameObject goAssManager = GameObject.Find ("AdsManager");
+		GameObject goAdsManager = GameObject.Find ("AdsManager");
 		// The ads manager is optional. When it is present, it shares the same analytics object.
-		if (goAssManager != null) {
+		if (goAdsManager != null) {
 			cfAdSystem = GameObject.Find ("AdsManager").GetComponent<CFAdvertisement> ();
 		}
 		

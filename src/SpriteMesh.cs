@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 public delegate UnityEngine.Object LoadAssetDelegate( string path, Type type );
-public delegate string PathFromGUIDDelegate( string path );
+public delegate string PathFromGUIDDelegate( string guid );
 
 /// <summary>
 /// Mesh that draws a SpriteRoot; it holds vertices, UVs, colours and visibility.
