@@ -259,7 +259,7 @@ public class Achievement : MonoBehaviour {
 		iCurrentAchievedPicId = 0;
 		fAchievedAnimationTimer = Time.time;
 		
-		System.Collections.ArrayList alTexts = BoxesGame.GetTexts(iAchievementId);
+		ArrayList alTexts = BoxesGame.GetTexts(iAchievementId);
 		sAchievementName = (string)alTexts[0];
 		
 		fSliderMovenmentTimer = Time.time;
